@@ -31,7 +31,7 @@ start() {
   database "${1:-}"
   stop
   python3 stubs/adservice.py >"$state/adservice.log" 2>&1 & echo $! >"$state/adservice.pid"
-  (cd src && exec fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9162 \
+  (cd src && MONO_IOMAP=all exec fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9162 \
      >"$state/fastcgi.log" 2>&1) & echo $! >"$state/fastcgi.pid"
   cat >"$state/nginx.conf" <<EOF
 pid $state/nginx.pid;

@@ -16,7 +16,7 @@ namespace EllaBex.Tests
     /// <summary>A browser-like client: keeps cookies and posts forms back with their hidden fields.</summary>
     public class Browser
     {
-        public const string Site = "http://127.0.0.1:10162/";
+        public const string Site = "http://localhost:10162/";
         public const string Content = "ctl00$ContentPlaceHolder1$";
         readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromMinutes(3) };
 
