@@ -1,7 +1,7 @@
 <%@ Page Title="Error" Language="C#" AutoEventWireup="true" Inherits="EllaBex.HttpErrorPage" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Error</title></head>
+<head runat="server"><meta charset="utf-8" /><title>Error</title></head>
 <body>
     <h2>Http Error Page</h2>
     <asp:Panel ID="InnerErrorPanel" runat="server" Visible="false">
