@@ -97,7 +97,7 @@ namespace EllaBex
             var userType = MDataContext.Instance.MUserTypes.Where(c => c.Id == user.UserType).FirstOrDefault();
             // A user type with no matching row is stored as "unknown".
             Session["user_typ"] = userType != null ? userType.Name : "unknown";
-            Session["user_dispaly"] = "ผู้ใช้งาน ทดสอบ";
+            Session["user_dispaly"] = user.Display;
             Session["user_level"] = user.UserType;
             Session["userAuthentication"] = user.Display;
             // The session timeout is in minutes.

@@ -11,7 +11,7 @@ namespace EllaBex
     {
         protected void Application_Start(object sender, EventArgs e)
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("th-TH");
             ClearCache();
         }
         protected void Application_End(object sender, EventArgs e)

@@ -12,15 +12,17 @@ namespace EllaBex
 {
     public class MDataContext : SYDAVANData.SYDAVANDataContext
     {
-        static MDataContext _instance;
+        /// <summary>One context a request: a DataContext is not thread-safe and keeps the rows it read.</summary>
         public static MDataContext Instance
         {
             get
             {
+                var _instance = HttpContext.Current.Items[typeof(MDataContext)] as MDataContext;
                 if (_instance == null)
                 {
 
                     _instance = new MDataContext();
+                    HttpContext.Current.Items[typeof(MDataContext)] = _instance;
                 }
                 return _instance;
             }

@@ -15,35 +15,30 @@ namespace EllaBex
         protected override void OnInit(EventArgs e)
         {
             CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             base.OnInit(e);
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!this.IsPostBack)
+            if (!(this.Page is AccountLogin))
             {
-                if (!(this.Page is AccountLogin))
+                if (Session["userAuthentication"] == null)
                 {
-                    if (Session["userAuthentication"] == null)
-                    {
-                        Response.Redirect("~/AccountLogin.aspx");
-                        return;
-                    }
+                    Response.Redirect("~/AccountLogin.aspx");
+                    return;
                 }
+            }
 
-                if (Session["user_level"] == null || ((int)Session["user_level"]) != 1)
+            if (Session["user_level"] == null || ((int)Session["user_level"]) != 1)
+            {
+                if (this.Page is NewAccountRegisterPage
+                    || this.Page is ManageUserPage
+                    || this.Page is UserInfoPage
+                    || this.Page is UserLogInReportPage)
                 {
-                    if (this.Page is NewAccountRegisterPage
-                        || this.Page is ManageUserPage
-                        || this.Page is UserInfoPage
-                        || this.Page is UserLogInReportPage)
-                    {
-                        Response.Redirect("~/Default.aspx");
-                    }
+                    Response.Redirect("~/Default.aspx");
                 }
-
-
-
             }
         }
 

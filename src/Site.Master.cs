@@ -11,14 +11,14 @@ namespace EllaBex
         DataTable dtbl;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session ["user_validate"]==null)
+            if (Session ["userAuthentication"]==null)
             {
                 
                 Response.Redirect("accountlogin.aspx?error=true");
                 Response.End();
             }
 
-           Literal1.Text= string.Format("สวัสดีคุณ {0} - {1}", Session["user_authen"].ToString(),Session["user_position"].ToString());
+           Literal1.Text= string.Format("สวัสดีคุณ {0} - {1}", Session["userAuthentication"],Session["user_typ"]);
            try
                {
 

@@ -16,9 +16,11 @@ namespace EllaBex
         {
 
             string userName = this.Request.Params["username"];
-            if (!string.IsNullOrEmpty(userName))
+            // The directory service hands back the key that GetToken stored for this user name.
+            string key = this.Request.Params["jpoupuopuoppo"];
+            var formulativeDb = new MDataContext();
+            if (!string.IsNullOrEmpty(userName) && formulativeDb.UserAuthens.Any(a => a.AuthenKey == key && a.User_Name == userName && a.ExpireDate > DateTime.Now))
             {
-                var formulativeDb = new MDataContext();
 
                 var user = formulativeDb.MUsers.Where(m => m.UserName.Equals(userName)).FirstOrDefault();
                 if (user == null)
@@ -36,7 +38,7 @@ namespace EllaBex
                 Session["user_authen"] = user;
                 MUserType utype = MDataContext.Instance.MUserTypes.Where(b => b.Id == user.UserType).FirstOrDefault();
                 Session["user_typ"] = utype != null ? utype.Name : "unknown";
-                Session["user_dispaly"] = "ผู้ใช้งาน ทดสอบ";
+                Session["user_dispaly"] = user.Display;
                 Session["user_level"] = user.UserType;
                 Session["userAuthentication"] = user.Display;
                 Session.Timeout = 60;
@@ -98,6 +100,7 @@ namespace EllaBex
 
             if (!IsPostBack)
             {
+                (Session["UserInfoReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
                 Session["UserInfoReport"] = null;
                 lblRecordCount.Text = string.Format("จำนวนข้อมูล : {0}", 0);
                 CreateReport();
@@ -120,10 +123,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument newReport = null;
             try
             {
+                (Session["UserInfoReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
                 Session["UserInfoReport"] = null;
-                CrystalDecisions.CrystalReports.Engine.ReportDocument newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 newReport.Load(Server.MapPath("~/Report/UserInfoReport.rpt"));
 
                 var data = MDataContext.Instance.View_UserInfos.AsEnumerable();
@@ -136,6 +141,7 @@ namespace EllaBex
                 {
                     lblRecordCount.Text = "ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน";
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
+                    newReport.Close();
                     return;
                 }
                 lblRecordCount.ForeColor = System.Drawing.Color.Blue;
@@ -150,8 +156,11 @@ namespace EllaBex
 
                 ReloadReport();
             }
-            catch
+            catch (Exception ex)
             {
+                newReport?.Close();
+                Session["ERR"] = ex;
+                Response.Redirect("HttpErrorPage.aspx");
             }
            
         }

@@ -3,7 +3,8 @@
 
 Listens on 127.0.0.1:5000 and takes the sign-in POST the login page sends. It checks username
 and password against adusers.txt beside it (one "name:password" a line) and answers with a page
-that sends the browser on to true_return_page?username=NAME, or to false_return_page.
+that sends the browser on to true_return_page with username=NAME and the sign-in key it was
+given (jpoupuopuoppo), or to false_return_page.
 """
 import html
 import os
@@ -24,7 +25,8 @@ class Handler(BaseHTTPRequestHandler):
         form = {k: v[0] for k, v in urllib.parse.parse_qs(body, keep_blank_values=True).items()}
         name = form.get("username", "")
         if name and known(name, form.get("password", "")):
-            target = form.get("true_return_page", "") + "?username=" + urllib.parse.quote(name)
+            target = form.get("true_return_page", "") + "?" + urllib.parse.urlencode(
+                {"username": name, "jpoupuopuoppo": form.get("jpoupuopuoppo", "")})
         else:
             target = form.get("false_return_page", "")
         url = html.escape(target, quote=True)

@@ -25,6 +25,8 @@ namespace EllaBex.Tests
             Assert.NotEmpty(message);
             Assert.Contains("UserLogInReportPage.CreateReport", browser.Text);
             Assert.Contains("Source: HttpErrorPage\nException Type: System.FormatException\nException: " + message, AppData("ErrorLog.txt").Replace("\r", ""));
+            // Outside the master page's en-GB the site runs in Thai culture, whose years are Buddhist-era.
+            Assert.Matches(@"\*{10} \d+/\d+/" + (System.DateTime.Today.Year + 543) + @" [\d:]+ \*{10}\nSource: HttpErrorPage", AppData("ErrorLog.txt").Replace("\r", ""));
             Assert.Contains("EllaBex error System.FormatException", AppData("SystemOps.log"));
         }
 

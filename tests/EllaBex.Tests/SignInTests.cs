@@ -66,21 +66,29 @@ namespace EllaBex.Tests
         }
 
         [Fact]
-        public void DirectoryResponseWithoutUserNameGoesBackToLogin()
+        public void DirectoryResponseWithoutUserNameOrKeyGoesBackToLogin()
         {
             var browser = new Browser().Get("UserADResponse.aspx");
             Assert.Equal("/accountlogin.aspx", browser.Url.AbsolutePath.ToLowerInvariant());
             Assert.Contains("directory service failed", browser.Text);
+
+            browser = new Browser().Get("UserADResponse.aspx?username=admin");
+            Assert.Equal("/accountlogin.aspx", browser.Url.AbsolutePath.ToLowerInvariant());
+            Assert.EndsWith("/AccountLogin.aspx", browser.Get("ManageUserPage.aspx").Url.AbsolutePath);
         }
 
         [Fact]
         public void GateSendsAnonymousToLoginAndNonAdministratorsToDefault()
         {
             Assert.EndsWith("/AccountLogin.aspx", new Browser().Get("ReportCarInOut.aspx").Url.AbsolutePath);
+            Assert.EndsWith("/AccountLogin.aspx", new Browser().PostBack("UserInfo.aspx").Url.AbsolutePath);
 
             var user = DirectorySignIn("aduser", "adpass1");
             foreach (var page in new[] { "AccountRegistration.aspx", "ManageUserPage.aspx", "UserInfo.aspx", "UserLogInReport.aspx" })
+            {
                 Assert.EndsWith("/Default.aspx", user.Get(page).Url.AbsolutePath);
+                Assert.EndsWith("/Default.aspx", user.PostBack(page).Url.AbsolutePath);
+            }
             Assert.EndsWith("/ReportCarInOut.aspx", user.Get("ReportCarInOut.aspx").Url.AbsolutePath);
 
             var admin = new Browser().SignIn("admin", "admin");

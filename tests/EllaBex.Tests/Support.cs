@@ -36,6 +36,10 @@ namespace EllaBex.Tests
             return Load(client.PostAsync(new Uri(Url, action), new FormUrlEncodedContent(form)).Result);
         }
 
+        /// <summary>Posts a bare postback to a page, as a form left open while the session changed would.</summary>
+        public Browser PostBack(string path) => Load(client.PostAsync(new Uri(Url ?? new Uri(Site), path),
+            new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("__EVENTTARGET", "") })).Result);
+
         public Browser SignIn(string userName, string password) => Get("AccountLogin.aspx").Post(
             (Content + "Login1$UserName", userName), (Content + "Login1$Password", password), (Content + "Login1$LoginButton", "Log In"));
 

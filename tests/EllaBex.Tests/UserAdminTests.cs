@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace EllaBex.Tests
@@ -87,6 +89,11 @@ namespace EllaBex.Tests
             NewUser(name);
             var report = new Browser().SignIn("admin", "admin").Get("UserInfo.aspx");
             Assert.Contains(name, report.ReportColumn("UserName"));
+
+            // Administrators opening the report at the same time each get every user.
+            var admins = Enumerable.Range(0, 8).Select(_ => new Browser().SignIn("admin", "admin")).ToList();
+            var rows = Task.WhenAll(admins.Select(admin => Task.Run(() => admin.Get("UserInfo.aspx").ReportRows().Count))).Result;
+            Assert.All(rows, count => Assert.Equal(report.ReportRows().Count, count));
         }
 
         [Fact]
