@@ -32,6 +32,7 @@ namespace EllaBex
 
         private void InitFilterData()
         {
+            (Session["CarRegister_Document"] as ReportDocument)?.Close();
             Session["CarRegister_Document"] = null;
             CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllLicense"] = true;
@@ -45,15 +46,15 @@ namespace EllaBex
             lblRecordCount.Visible = false;
 
             string reportName = "2.1 รายงานรถขนส่งสินค้า แยกตามทะเบียนรถ";
-            if (Page.Request.Params["Mode"].Equals("0"))
+            if ("0".Equals(Page.Request.Params["Mode"]))
             {
                 reportName = "2.1 รายงานรถขนส่งสินค้า แยกตามทะเบียนรถ";
             }
-            else if (Page.Request.Params["Mode"].Equals("1"))
+            else if ("1".Equals(Page.Request.Params["Mode"]))
             {
                 reportName = "2.2 รายงานรถขนส่งสินค้า แยกตามประเภทรถ";
             }
-            else if (Page.Request.Params["Mode"].Equals("2"))
+            else if ("2".Equals(Page.Request.Params["Mode"]))
             {
                 reportName = "2.3 รายงานรถขนส่งสินค้า แยกประเภทบริษัทรถขนส่ง";
             }
@@ -65,19 +66,21 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            ReportDocument report_document = null;
             try
             {
+                (Session["CarRegister_Document"] as ReportDocument)?.Close();
                 Session["CarRegister_Document"] = null;
-                ReportDocument report_document = new ReportDocument();
-                if (Session["ReportFormat"].Equals("0"))
+                report_document = new ReportDocument();
+                if ("0".Equals(Session["ReportFormat"]))
                 {
                     report_document.Load(Server.MapPath(@"~/Report/CarReport/ViewCarRegisByCar.rpt"));
                 }
-                else if (Session["ReportFormat"].Equals("1"))
+                else if ("1".Equals(Session["ReportFormat"]))
                 {
                     report_document.Load(Server.MapPath(@"~/Report/CarReport/ViewCarRegisByCarTyp.rpt"));
                 }
-                else if (Session["ReportFormat"].Equals("2"))
+                else if ("2".Equals(Session["ReportFormat"]))
                 {
                     report_document.Load(Server.MapPath(@"~/Report/CarReport/ViewCarRegisByCarAgent.rpt"));
                 }
@@ -108,6 +111,7 @@ namespace EllaBex
                     lblRecordCount.Text = (String)("ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน");
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
+                    report_document.Close();
                     return;
                 }
                 lblRecordCount.ForeColor = System.Drawing.Color.Blue;
@@ -119,6 +123,7 @@ namespace EllaBex
             }
             catch (Exception ex)
             {
+                report_document?.Close();
                 Session["ERR"] = ex;
                 Response.Redirect("HttpErrorPage.aspx");
             }

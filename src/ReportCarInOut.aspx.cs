@@ -38,6 +38,7 @@ namespace EllaBex
 
         private void InitFilterData()
         {
+            (Session["CarInout_Document"] as ReportDocument)?.Close();
             Session["CarInout_Document"] = null;
             CultureInfo provider = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllLicense"] = true;
@@ -59,10 +60,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument newReport = null;
             try
             {
+                (Session["CarInout_Document"] as ReportDocument)?.Close();
                 Session["CarInout_Document"] = null;
-                CrystalDecisions.CrystalReports.Engine.ReportDocument newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 newReport.Load(Server.MapPath("~/Report/ReportCarInOutV2.rpt"));
 
                 DataSet dataset = new DataSet();
@@ -122,6 +125,7 @@ namespace EllaBex
                     lblRecordCount.Text = "ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน";
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
+                    newReport.Close();
                     return;
                 }
                 lblRecordCount.ForeColor = System.Drawing.Color.Blue;
@@ -143,6 +147,7 @@ namespace EllaBex
             }
             catch (Exception ex)
             {
+                newReport?.Close();
                 Session["ERR"] = ex;
                 Response.Redirect("HttpErrorPage.aspx");
             }

@@ -54,6 +54,7 @@ namespace EllaBex
 
         private void InitFilterData()
         {
+            (Session["InOutByPartyReport"] as ReportDocument)?.Close();
             Session["InOutByPartyReport"] = null;
          
             CultureInfo cul = CultureInfo.GetCultureInfo("En-Gb");
@@ -73,10 +74,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            ReportDocument rpt = null;
             try
             {
+                (Session["InOutByPartyReport"] as ReportDocument)?.Close();
                 Session["InOutByPartyReport"] = null;
-                ReportDocument rpt = new ReportDocument();
+                rpt = new ReportDocument();
 
                 rpt.Load(Server.MapPath("~/Report/ReportCarInOutByPartyTypV2.rpt"));
 
@@ -144,6 +147,7 @@ namespace EllaBex
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
 
+                    rpt.Close();
                     return;
                 }
 
@@ -164,6 +168,7 @@ namespace EllaBex
             }
             catch (Exception e)
             {
+                rpt?.Close();
                 Session["ERR"] = e;
                 Response.Redirect("HttpErrorPage.aspx");
             }

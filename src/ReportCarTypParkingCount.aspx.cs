@@ -32,6 +32,7 @@ namespace EllaBex
 
         private void InitFilterData()
         {
+            (Session["park_count_Document"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
             Session["park_count_Document"] = null;
             CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllAgent"] = true;
@@ -45,10 +46,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = null;
             try
             {
+                (Session["park_count_Document"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
                 Session["park_count_Document"] = null;
-                CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 rpt.Load(Server.MapPath("~/Report/CarTypParkingCountReportV2.rpt"));
                 DataSet dataSet = new DataSet();
                 Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
@@ -69,7 +72,8 @@ namespace EllaBex
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     lblRecordCount.Visible = true;
                     ReloadReport();
-                    return; 
+                    rpt.Close();
+                    return;
                 }
                 // The joined names computed in this block are discarded, so this step has no
                 // effect on the filter or on the summary text.
@@ -103,6 +107,7 @@ namespace EllaBex
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     lblRecordCount.Visible = true;
                     ReloadReport();
+                    rpt.Close();
                     return;
                 }
                 else
@@ -126,6 +131,7 @@ namespace EllaBex
             }
             catch (Exception ex)
             {
+                rpt?.Close();
                 Session["ERR"] = ex;
                 // Storing the exception in session lets the error page show it after the redirect.
                 Response.Redirect("HttpErrorPage.aspx");

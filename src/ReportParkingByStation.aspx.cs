@@ -37,6 +37,7 @@ namespace EllaBex
 
         private void InitFilterData()
         {
+            (Session["Parking_By_StationReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
             Session["Parking_By_StationReport"] = null;
             CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllAgent"] = true;
@@ -49,10 +50,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = null;
             try
             {
+                (Session["Parking_By_StationReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
                 Session["Parking_By_StationReport"] = null;
-                CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 rpt.Load(Server.MapPath("~/Report/ReportParkingByStation.rpt"));
                 DataSet dataSet = new DataSet();
                 Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
@@ -89,6 +92,7 @@ namespace EllaBex
                     lblRecordCount.Text = "ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน";
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
+                    rpt.Close();
                     return;
                 }
                 else
@@ -112,6 +116,7 @@ namespace EllaBex
             }
             catch (Exception ex)
             {
+                rpt?.Close();
                 Session["ERR"] = ex;
                 Response.Redirect("HttpErrorPage.aspx");
             }

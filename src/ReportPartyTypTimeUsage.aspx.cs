@@ -58,6 +58,7 @@ namespace EllaBex
         /// </summary>
         private void InitFilterData()
         {
+            (Session["PartyTimeUserReport"] as ReportDocument)?.Close();
             Session["PartyTimeUserReport"] = null;
          
             CultureInfo cul = CultureInfo.GetCultureInfo("En-Gb");
@@ -70,11 +71,13 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            ReportDocument rpt = null;
             try
             {
                 // Cleared first so a failed or empty run leaves no stale report to reattach.
+                (Session["PartyTimeUserReport"] as ReportDocument)?.Close();
                 Session["PartyTimeUserReport"] = null;
-                ReportDocument rpt = new ReportDocument();
+                rpt = new ReportDocument();
 
                 rpt.Load(Server.MapPath("~/Report/ParyTypTimeAvg.rpt"));
 
@@ -133,6 +136,7 @@ namespace EllaBex
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
 
+                    rpt.Close();
                     return;
                 }
 
@@ -154,6 +158,7 @@ namespace EllaBex
             }
             catch (Exception e)
             {
+                rpt?.Close();
                 Session["ERR"] = e;
                 Response.Redirect("HttpErrorPage.aspx");
             }

@@ -62,6 +62,7 @@ namespace EllaBex
         /// </summary>
         private void InitFilterData()
         {
+            (Session["SiteTimeUseReport"] as ReportDocument)?.Close();
             Session["SiteTimeUseReport"] = null;
             CultureInfo cul = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllLicense"] = true;
@@ -89,12 +90,14 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            ReportDocument rpt = null;
             try
             {
                 // Cleared first so that an empty result or an exception leaves the viewer blank
                 // rather than showing the previous report.
+                (Session["SiteTimeUseReport"] as ReportDocument)?.Close();
                 Session["SiteTimeUseReport"] = null;
-                ReportDocument rpt = new ReportDocument();
+                rpt = new ReportDocument();
                 if (this.Page.Request.Params["Mode"].Equals("1"))
                 {
                     rpt.Load(Server.MapPath("~/Report/SiteTimeUsageReportMin.rpt"));
@@ -164,6 +167,7 @@ namespace EllaBex
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
 
+                    rpt.Close();
                     return;
                 }
 
@@ -192,6 +196,7 @@ namespace EllaBex
                 // HttpErrorPage reads the exception from this key. Response.Redirect ends the
                 // request with ThreadAbortException. It is raised inside the catch, so the try
                 // above does not catch it again.
+                rpt?.Close();
                 Session["ERR"] = e;
                 Response.Redirect("HttpErrorPage.aspx");
             }

@@ -37,6 +37,7 @@ namespace EllaBex
 
         private void InitFilterData()
         {
+            (Session["siteTimeUseReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
             Session["siteTimeUseReport"] = null;
             CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllLicense"] = true;
@@ -66,10 +67,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = null;
             try
             {
+                (Session["siteTimeUseReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
                 Session["siteTimeUseReport"] = null;
-                CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 if (this.Page.Request.Params["Mode"].Equals("1"))
                 {
                     rpt.Load(Server.MapPath("~/Report/SiteMinTimeUseReport.rpt"));
@@ -99,11 +102,10 @@ namespace EllaBex
                 // The procedure takes 'Y' for the shortest-time report and 'N' for the longest,
                 // and this must agree with the .rpt loaded above for the same Mode.
                 char distiction = this.Page.Request.Params["Mode"].Equals("1") ? 'Y' : 'N';
-                // The site, carrier and vehicle filters are passed empty here, so only the dates,
-                // the mode and the user id narrow the rows; the chosen sites only show up in the
-                // filter summary.
+                // The carrier and vehicle filters are passed empty here, so the dates, the chosen
+                // sites, the mode and the user id narrow the rows.
                 var itemsRaw = MDataContext.Instance.SP_GetSiteTimeUsage(startDate, endDate
-                    , "", "", "", "", ""
+                    , "", "", siteFilter ?? "", "", ""
                     , distiction
                     , shortcutType
                     , compId
@@ -149,6 +151,7 @@ namespace EllaBex
                     lblRecordCount.Text = "ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน";
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
+                    rpt.Close();
                     return;
                 }
                 else
@@ -172,6 +175,7 @@ namespace EllaBex
             }
             catch (Exception ex)
             {
+                rpt?.Close();
                 Session["ERR"] = ex;
                 // Response.Redirect ends the response with a ThreadAbortException, so nothing
                 // after it runs for this request.

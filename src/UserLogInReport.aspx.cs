@@ -25,6 +25,7 @@ namespace EllaBex
         {
             if (!IsPostBack)
             {
+                (Session["userlogin_Document"] as ReportDocument)?.Close();
                 Session["userlogin_Document"] = null;
                 CultureInfo provider = CultureInfo.GetCultureInfo("En-Gb");
                 Session["hdDateBegin"] = DateTime.Today.ToString(provider);
@@ -40,10 +41,12 @@ namespace EllaBex
 
         private void CreateReport()
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument newReport = null;
             try
             {
+                (Session["userlogin_Document"] as ReportDocument)?.Close();
                 Session["userlogin_Document"] = null;
-                CrystalDecisions.CrystalReports.Engine.ReportDocument newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 newReport.Load(Server.MapPath("~/Report/UserLogInReport.rpt"));
 
                 CultureInfo provider = CultureInfo.GetCultureInfo("En-Gb");
@@ -61,6 +64,7 @@ namespace EllaBex
                     lblRecordCount.Text = "ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน";
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
+                    newReport.Close();
                     return;
                 }
                 lblRecordCount.ForeColor = System.Drawing.Color.Blue;
@@ -77,6 +81,7 @@ namespace EllaBex
             }
             catch (Exception ex)
             {
+                newReport?.Close();
                 Session["ERR"] = ex;
                 Response.Redirect("HttpErrorPage.aspx");
             }

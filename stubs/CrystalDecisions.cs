@@ -87,6 +87,14 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             DataDefinition.ParameterFields[name].CurrentValue = value;
         }
+
+        /// <summary>Releases the report: its layout, data and parameter values.</summary>
+        public void Close()
+        {
+            FileName = null;
+            DataSource = null;
+            DataDefinition.ParameterFields.Clear();
+        }
     }
 
     public class ReportClass : ReportDocument

@@ -130,6 +130,7 @@ namespace EllaBex.Tests
             var rows = report.ReportRows();
             int site = System.Array.IndexOf(rows[0], "Site_Code"), time = System.Array.IndexOf(rows[0], "TimeUsageSec");
             Assert.Equal(new[] { "R1=1200", "R2=2550" }, rows.Skip(1).Select(r => r[site] + "=" + r[time].Split('.')[0]).OrderBy(v => v));
+            Assert.Equal(new[] { "R2" }, Run("ReportSiteTimeUsagePie.aspx?Mode=1", (Filter + "lstSites", "R2")).ReportColumn("Site_Code"));
         }
 
         [Fact]
