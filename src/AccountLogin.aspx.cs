@@ -34,11 +34,11 @@ namespace EllaBex
                     this.Login1.UserName = userName;
                 }
 
-                string booleanValue = this.Request.Params["error"];
+                string error = this.Request.Params["error"];
 
                 // A missing "error" parameter converts to false, so the error label only shows
                 // when the parameter parses as true.
-                if (Convert.ToBoolean(booleanValue))
+                if (Convert.ToBoolean(error))
                 {
                     this.ErrorLabel.Visible = true;
                 }

@@ -17,14 +17,14 @@ namespace EllaBex
         {
             get
             {
-                var _instance = HttpContext.Current.Items[typeof(MDataContext)] as MDataContext;
-                if (_instance == null)
+                var instance = HttpContext.Current.Items[typeof(MDataContext)] as MDataContext;
+                if (instance == null)
                 {
 
-                    _instance = new MDataContext();
-                    HttpContext.Current.Items[typeof(MDataContext)] = _instance;
+                    instance = new MDataContext();
+                    HttpContext.Current.Items[typeof(MDataContext)] = instance;
                 }
-                return _instance;
+                return instance;
             }
         }
 

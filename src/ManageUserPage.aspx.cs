@@ -38,20 +38,20 @@ namespace EllaBex
 
         protected void GridView1_RowCommand(object sender, System.Web.UI.WebControls.GridViewCommandEventArgs e)
         {
-            var ID = int.Parse(e.CommandArgument.ToString());
-            var User = MDataContext.Instance.FindUserById(ID);
-            if(User != null)
+            var id = int.Parse(e.CommandArgument.ToString());
+            var user = MDataContext.Instance.FindUserById(id);
+            if(user != null)
             {
-                lblLogName.Text = User.UserName;
-                txtName.Text = User.Name;
-                txtLastName.Text = User.LastName;
-                user_id_hd.Value = ID.ToString();
-                DropDownList1.SelectedValue = User.UserType.ToString();
+                lblLogName.Text = user.UserName;
+                txtName.Text = user.Name;
+                txtLastName.Text = user.LastName;
+                user_id_hd.Value = id.ToString();
+                DropDownList1.SelectedValue = user.UserType.ToString();
 
-                var ls = MDataContext.Instance.GetUserSiteMaps(ID);
+                var ls = MDataContext.Instance.GetUserSiteMaps(id);
                 Session["SITEEXS"] = ls;
 
-                Session["usr_id_select"] = ID;
+                Session["usr_id_select"] = id;
 
 
                 GridView2.DataSource = ls;

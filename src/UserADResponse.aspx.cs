@@ -18,21 +18,21 @@ namespace EllaBex
             string userName = this.Request.Params["username"];
             // The directory service hands back the key that GetToken stored for this user name.
             string key = this.Request.Params["jpoupuopuoppo"];
-            var formulativeDb = new MDataContext();
-            if (!string.IsNullOrEmpty(userName) && formulativeDb.UserAuthens.Any(a => a.AuthenKey == key && a.User_Name == userName && a.ExpireDate > DateTime.Now))
+            var db = new MDataContext();
+            if (!string.IsNullOrEmpty(userName) && db.UserAuthens.Any(a => a.AuthenKey == key && a.User_Name == userName && a.ExpireDate > DateTime.Now))
             {
 
-                var user = formulativeDb.MUsers.Where(m => m.UserName.Equals(userName)).FirstOrDefault();
+                var user = db.MUsers.Where(m => m.UserName.Equals(userName)).FirstOrDefault();
                 if (user == null)
                 {
                     user = new MUser() { C_Date = DateTime.Now, Display = userName, LastName = string.Empty, Password = "", Name = userName, UserName = userName, UserType = 2, Id = 0 };
-                    formulativeDb.MUsers.InsertOnSubmit(user);
-                    formulativeDb.SubmitChanges(System.Data.Linq.ConflictMode.ContinueOnConflict);
+                    db.MUsers.InsertOnSubmit(user);
+                    db.SubmitChanges(System.Data.Linq.ConflictMode.ContinueOnConflict);
 
                 }
 
-                formulativeDb.UserLogInSessions.InsertOnSubmit(new UserLogInSession() { LogDateTime = DateTime.Now, LogIPAddress = Request.UserHostAddress, Session_ID = Session.SessionID, User_ID = user.Id });
-                formulativeDb.SubmitChanges(System.Data.Linq.ConflictMode.ContinueOnConflict);
+                db.UserLogInSessions.InsertOnSubmit(new UserLogInSession() { LogDateTime = DateTime.Now, LogIPAddress = Request.UserHostAddress, Session_ID = Session.SessionID, User_ID = user.Id });
+                db.SubmitChanges(System.Data.Linq.ConflictMode.ContinueOnConflict);
 
 
                 Session["user_authen"] = user;
@@ -62,14 +62,14 @@ namespace EllaBex
 
             if (!string.IsNullOrEmpty(key))
             {
-                var formulativeDb = new MDataContext();
-                var condition = "";
-                var resultAuth = formulativeDb.UserAuthens.Where(a => a.AuthenKey == key && a.ExpireDate > DateTime.Now).FirstOrDefault();
+                var db = new MDataContext();
+                var userName = "";
+                var resultAuth = db.UserAuthens.Where(a => a.AuthenKey == key && a.ExpireDate > DateTime.Now).FirstOrDefault();
 
                 if (resultAuth != null)
                 {
-                    condition = resultAuth.User_Name;
-                    Response.Write("true," + condition);
+                    userName = resultAuth.User_Name;
+                    Response.Write("true," + userName);
                     Response.End();
                 }
                 else
