@@ -34,11 +34,11 @@ namespace EllaBex
         {
             (Session["park_count_Document"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
             Session["park_count_Document"] = null;
-            CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+            CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllAgent"] = true;
             Session["ReportFormat"] = "0";
-            Session["StartDate"] = DateTime.Today.ToString(thCulture);
-            Session["EndDate"] = DateTime.Today.ToString(thCulture);
+            Session["StartDate"] = DateTime.Today.ToString(culture);
+            Session["EndDate"] = DateTime.Today.ToString(culture);
             Session["AllCarTyp"] = true;
             lblRecordCount.Text = string.Format("จำนวนข้อมูล : {0}", 0);
             lblRecordCount.Visible = false;
@@ -55,7 +55,7 @@ namespace EllaBex
                 rpt.Load(Server.MapPath("~/Report/CarTypParkingCountReportV2.rpt"));
                 DataSet dataSet = new DataSet();
                 Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
-                CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+                CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? startDate = null;
                 DateTime? endDate = null;
                 string agentFilter = null;
@@ -85,9 +85,9 @@ namespace EllaBex
                     var FilterSelectCarTypArr = MDataContext.Instance.GetCarTyps().Where(t => SelectCarTypArr.Contains(t.Id.ToString()));
                     string.Join(",", FilterSelectCarTypArr.Select(t => t.Name).ToArray());
                 }
-                try { startDate = DateTime.Parse(Session["StartDate"].ToString(), thCulture); }
+                try { startDate = DateTime.Parse(Session["StartDate"].ToString(), culture); }
                 catch { startDate = DateTime.Today; }
-                try { endDate = DateTime.Parse(Session["EndDate"].ToString(), thCulture); }
+                try { endDate = DateTime.Parse(Session["EndDate"].ToString(), culture); }
                 catch { endDate = DateTime.Today; }
         
                 MUser user = HttpContext.Current.Session["user_authen"] as MUser;
@@ -169,12 +169,12 @@ namespace EllaBex
 
                 if (Properties.Settings.Default.ShowReportFilter)
                 {
-                    CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+                    CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                     DateTime tempStartDate = MDataContext.Instance.TransactionRaws.Min(b => b.EntryDate);
                     DateTime tempLastDate = MDataContext.Instance.TransactionRaws.Max(b => b.EntryDate);
-                    try { tempStartDate = DateTime.Parse(Session["StartDate"].ToString(), thCulture); }
+                    try { tempStartDate = DateTime.Parse(Session["StartDate"].ToString(), culture); }
                     catch { }
-                    try { tempLastDate = DateTime.Parse(Session["EndDate"].ToString(), thCulture); }
+                    try { tempLastDate = DateTime.Parse(Session["EndDate"].ToString(), culture); }
                     catch { }
 
                     result.AppendLine(string.Format("ช่วงเวลา : {0}", string.Format("ตั้งแต่วันที่ {0:ddMMyyyy} ถึงวันที่ {1:ddMMyyyy}", tempStartDate, tempLastDate)));

@@ -39,11 +39,11 @@ namespace EllaBex
         {
             (Session["Parking_By_StationReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
             Session["Parking_By_StationReport"] = null;
-            CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+            CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllAgent"] = true;
             Session["AllSites"] = true;
-            Session["StartDate"] = DateTime.Today.ToString(thCulture);
-            Session["EndDate"] = DateTime.Today.ToString(thCulture);
+            Session["StartDate"] = DateTime.Today.ToString(culture);
+            Session["EndDate"] = DateTime.Today.ToString(culture);
             lblRecordCount.Text = string.Format("จำนวนข้อมูล : {0}", 0);
             lblRecordCount.Visible = false;
         }
@@ -59,7 +59,7 @@ namespace EllaBex
                 rpt.Load(Server.MapPath("~/Report/ReportParkingByStation.rpt"));
                 DataSet dataSet = new DataSet();
                 Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
-                CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+                CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? startDate = null;
                 DateTime? endDate = null;
                 string agentFilter = null;
@@ -70,9 +70,9 @@ namespace EllaBex
                 siteFilter = Session["SelectSites"] != null ? Session["SelectSites"].ToString() : "";
                 // A date that is missing or fails to parse falls back silently to today rather
                 // than stopping the report.
-                try { startDate = DateTime.Parse(Session["StartDate"].ToString(), thCulture); }
+                try { startDate = DateTime.Parse(Session["StartDate"].ToString(), culture); }
                 catch { startDate = DateTime.Today; }
-                try { endDate = DateTime.Parse(Session["EndDate"].ToString(), thCulture); }
+                try { endDate = DateTime.Parse(Session["EndDate"].ToString(), culture); }
                 catch { endDate = DateTime.Today; }
 
                 MUser user = HttpContext.Current.Session["user_authen"] as MUser;
@@ -150,21 +150,21 @@ namespace EllaBex
             {
                 if (Properties.Settings.Default.ShowReportFilter)
                 {
-                    CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+                    CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                     
                     
                     DateTime tempStartDate = MDataContext.Instance.TransactionRaws.Min(b => b.EntryDate);
                     DateTime tempLastDate = MDataContext.Instance.TransactionRaws.Max(b => b.EntryDate);
-                    try { tempStartDate = DateTime.Parse(Session["StartDate"].ToString(), thCulture); }
+                    try { tempStartDate = DateTime.Parse(Session["StartDate"].ToString(), culture); }
                     catch { }
-                    try { tempLastDate = DateTime.Parse(Session["EndDate"].ToString(), thCulture); }
+                    try { tempLastDate = DateTime.Parse(Session["EndDate"].ToString(), culture); }
                     catch { }
                     // The ddMMyyyy format has no separators, so 5 March 2024 prints as 05032024.
                     result.AppendLine(string.Format("ช่วงเวลา : {0}", string.Format("ตั้งแต่วันที่ {0:ddMMyyyy} ถึงวันที่ {1:ddMMyyyy}", tempStartDate, tempLastDate)));
                     
 
                 }
-                // These two lines sit outside the ShowFirstPage setting check, so they are
+                // These two lines sit outside the ShowReportFilter setting check, so they are
                 // appended even when the date line is turned off. If AllAgent is false while
                 // SeleceAgent is null, ToString throws here and the rest of the summary is lost.
                 result.AppendLine(string.Format("บริษัทขนส่ง : {0}", (this.Session["AllAgent"].Equals(true)) ? "ทั้งหมด" : this.Session["SeleceAgent"].ToString()));

@@ -151,9 +151,9 @@ namespace EllaBex
                 // With no logged-in user, the procedure gets user id 0.
                 MUser user = HttpContext.Current.Session["user_authen"] as MUser;
                 int userId = user != null ? user.Id : 0;
-                char ptyp = this.Page.Request.Params["Mode"].Equals("1") ? 'Y' : 'N';
+                char ascFlag = this.Page.Request.Params["Mode"].Equals("1") ? 'Y' : 'N';
 
-                var source = MDataContext.Instance.SP_GetSiteTimeUsage(selectStartDate, selectEndDate, string.Empty, string.Empty, reportBranch, string.Empty, string.Empty, ptyp, reportTop, userId);
+                var source = MDataContext.Instance.SP_GetSiteTimeUsage(selectStartDate, selectEndDate, string.Empty, string.Empty, reportBranch, string.Empty, string.Empty, ascFlag, reportTop, userId);
 
                 var dt = MDataContext.Instance.LINQToDataTable(source.AsEnumerable(), "SP_GetSiteTimeUsage");
 

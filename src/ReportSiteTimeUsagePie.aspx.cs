@@ -39,7 +39,7 @@ namespace EllaBex
         {
             (Session["siteTimeUseReport"] as CrystalDecisions.CrystalReports.Engine.ReportDocument)?.Close();
             Session["siteTimeUseReport"] = null;
-            CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+            CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllLicense"] = true;
             Session["AllAgent"] = true;
             Session["AllSites"] = true;
@@ -47,8 +47,8 @@ namespace EllaBex
             Session["UseAllDay"] = true;
             // Dates are stored as en-GB text, day before month, and must be parsed back with the
             // same culture or 05/03 would read as 5 March in one place and 3 May in another.
-            Session["StartDate"] = DateTime.Today.ToString(thCulture);
-            Session["EndDate"] = DateTime.Today.ToString(thCulture);
+            Session["StartDate"] = DateTime.Today.ToString(culture);
+            Session["EndDate"] = DateTime.Today.ToString(culture);
             Session["AllCarTyp"] = true;
             lblRecordCount.Text = string.Format("จำนวนข้อมูล : {0}", 0);
             lblRecordCount.Visible = false;
@@ -83,7 +83,7 @@ namespace EllaBex
                 }
                 DataSet dataSet = new DataSet();
                 Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
-                CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+                CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? startDate = null;
                 DateTime? endDate = null;
                 string siteFilter = null;
@@ -91,24 +91,24 @@ namespace EllaBex
                 {
                     siteFilter = Session["SelectSites"].ToString();
                 }
-                try { startDate = DateTime.Parse(Session["StartDate"].ToString(), thCulture); }
+                try { startDate = DateTime.Parse(Session["StartDate"].ToString(), culture); }
                 catch { startDate = DateTime.Today; }
-                try { endDate = DateTime.Parse(Session["EndDate"].ToString(), thCulture); }
+                try { endDate = DateTime.Parse(Session["EndDate"].ToString(), culture); }
                 catch { endDate = DateTime.Today; }
 
-                var shortcutType = 0;
+                var reportTop = 0; // every row
                 MUser user = HttpContext.Current.Session["user_authen"] as MUser;
-                var compId = user?.Id ?? 0;
+                var userId = user?.Id ?? 0;
                 // The procedure takes 'Y' for the shortest-time report and 'N' for the longest,
                 // and this must agree with the .rpt loaded above for the same Mode.
-                char distiction = this.Page.Request.Params["Mode"].Equals("1") ? 'Y' : 'N';
+                char ascFlag = this.Page.Request.Params["Mode"].Equals("1") ? 'Y' : 'N';
                 // The carrier and vehicle filters are passed empty here, so the dates, the chosen
                 // sites, the mode and the user id narrow the rows.
                 var itemsRaw = MDataContext.Instance.SP_GetSiteTimeUsage(startDate, endDate
                     , "", "", siteFilter ?? "", "", ""
-                    , distiction
-                    , shortcutType
-                    , compId
+                    , ascFlag
+                    , reportTop
+                    , userId
                     );
 
 
@@ -211,14 +211,14 @@ namespace EllaBex
 
                 if (Properties.Settings.Default.ShowReportFilter)
                 {
-                    CultureInfo thCulture = CultureInfo.GetCultureInfo("En-Gb");
+                    CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                     // These Min and Max queries are fallbacks only, used when the session dates
                     // fail to parse, but they run against the whole table on every call.
                     DateTime tempStartDate = MDataContext.Instance.TransactionRaws.Min(b => b.EntryDate);
                     DateTime tempLastDate = MDataContext.Instance.TransactionRaws.Max(b => b.EntryDate);
-                    try { tempStartDate = DateTime.Parse(Session["StartDate"].ToString(), thCulture); }
+                    try { tempStartDate = DateTime.Parse(Session["StartDate"].ToString(), culture); }
                     catch { }
-                    try { tempLastDate = DateTime.Parse(Session["EndDate"].ToString(), thCulture); }
+                    try { tempLastDate = DateTime.Parse(Session["EndDate"].ToString(), culture); }
                     catch { }
 
                     result.AppendLine(string.Format("ช่วงเวลา : {0}", string.Format("ตั้งแต่วันที่ {0:dd/MM/yyyy} ถึงวันที่ {1:dd/MM/yyyy}", tempStartDate, tempLastDate)));
