@@ -34,7 +34,6 @@ namespace EllaBex
         {
             (Session["CarRegister_Document"] as ReportDocument)?.Close();
             Session["CarRegister_Document"] = null;
-            CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
             Session["AllLicense"] = true;
             Session["AllAgent"] = true;
             Session["AllState"] = true;
@@ -91,8 +90,6 @@ namespace EllaBex
 
                 string reportFilter = GetFilterString();
        
-                DataSet mainDataset = new DataSet();
-                CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb"); //<------ Use Culture Info
                 DateTime selectedMinDay = MDataContext.Instance.CarDetails.Min(b => b.RegisterDate);
                 DateTime selectedMaxDay = MDataContext.Instance.CarDetails.Max(b => b.RegisterDate);
 
@@ -108,7 +105,7 @@ namespace EllaBex
                 lblRecordCount.Visible = true;
                 if (processTable.Rows.Count <= 0)
                 {
-                    lblRecordCount.Text = (String)("ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน");
+                    lblRecordCount.Text = "ไม่พบข้อมูลสำหรับออกรายงานกรุณาตรวจสอบเงื่อนไขการออกรายงาน";
                     lblRecordCount.ForeColor = System.Drawing.Color.Red;
                     ReloadReport();
                     report_document.Close();

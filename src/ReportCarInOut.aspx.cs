@@ -68,10 +68,6 @@ namespace EllaBex
                 newReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 newReport.Load(Server.MapPath("~/Report/ReportCarInOutV2.rpt"));
 
-                DataSet dataset = new DataSet();
-
-                Dictionary<string, object> textFields = new Dictionary<string, object>();
-
 
 
                 CultureInfo provider = CultureInfo.GetCultureInfo("En-Gb");

@@ -83,9 +83,6 @@ namespace EllaBex
 
                 rpt.Load(Server.MapPath("~/Report/ReportCarInOutByPartyTypV2.rpt"));
 
-                DataSet data = new DataSet();
-                Dictionary<string, object> parameters = new Dictionary<string, object>();
-
                 CultureInfo cul = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? selectStartDate = null;
                 DateTime? selectEndDate = null;
@@ -134,7 +131,7 @@ namespace EllaBex
                 // Arguments are positional. Plate, site, vehicle types and customer type go in as
                 // the raw session or textbox strings, and user id is 0 without a session user.
                 var source = MDataContext.Instance.SP_GetParkingLog(selectStartDate, selectEndDate, selectCarLicens,
-                                 string.Empty, reportBranch, reportCarTyp, reportAgent, (user != null ? (int?)user.Id : 0), string.Empty);
+                                 string.Empty, reportBranch, reportCarTyp, reportAgent, (user != null ? user.Id : 0), string.Empty);
            
                 var dt = MDataContext.Instance.LINQToDataTable(source.AsEnumerable(), "SP_GetParkingLog");
 

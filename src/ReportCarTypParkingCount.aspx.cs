@@ -54,7 +54,6 @@ namespace EllaBex
                 rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 rpt.Load(Server.MapPath("~/Report/CarTypParkingCountReportV2.rpt"));
                 DataSet dataSet = new DataSet();
-                Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
                 CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? startDate = null;
                 DateTime? endDate = null;

@@ -58,7 +58,6 @@ namespace EllaBex
                 rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 rpt.Load(Server.MapPath("~/Report/ReportParkingByStation.rpt"));
                 DataSet dataSet = new DataSet();
-                Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
                 CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? startDate = null;
                 DateTime? endDate = null;

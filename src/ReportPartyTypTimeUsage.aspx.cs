@@ -81,9 +81,6 @@ namespace EllaBex
 
                 rpt.Load(Server.MapPath("~/Report/ParyTypTimeAvg.rpt"));
 
-                DataSet data = new DataSet();
-                Dictionary<string, object> parameters = new Dictionary<string, object>();
-
                 CultureInfo cul = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? dateStart = null;
                 DateTime? dateEnd = null;
@@ -115,16 +112,10 @@ namespace EllaBex
                     dateEnd = DateTime.Today;
                 }
 
-                parameters.Add("@StartDate", dateStart);
-                parameters.Add("@EndDate", dateEnd);
-                parameters.Add("@partyTyp", party);
-                parameters.Add("@BrachCodes", branch);
-
                 MUser user = HttpContext.Current.Session["user_authen"] as MUser;
 
-                // The cast to int? gives both branches of the conditional one type. No session
-                // user means id 0.
-                var source =MDataContext.Instance.SP_GetPartyTypTimeUsage(dateStart, dateEnd,party, branch, (user != null ? (int?)user.Id : 0));
+                // No session user means id 0.
+                var source =MDataContext.Instance.SP_GetPartyTypTimeUsage(dateStart, dateEnd,party, branch, (user != null ? user.Id : 0));
                 var dt = MDataContext.Instance.LINQToDataTable(source.AsEnumerable(), "SP_GetPartyTypTimeUsage");
 
                 lblRecordCount.Visible = true;

@@ -107,8 +107,6 @@ namespace EllaBex
                     rpt.Load(Server.MapPath("~/Report/SiteTimeUsageReportMax.rpt"));
                 }
 
-                DataSet data = new DataSet();
-                Dictionary<string, object> parameters = new Dictionary<string, object>();
                 CultureInfo cul = CultureInfo.GetCultureInfo("En-Gb");
 
                 DateTime? selectStartDate = null;

@@ -82,7 +82,6 @@ namespace EllaBex
                     rpt.Load(Server.MapPath("~/Report/SiteMaxTimeUseReport.rpt"));
                 }
                 DataSet dataSet = new DataSet();
-                Dictionary<string, object> paramtersDic = new Dictionary<string, object>();
                 CultureInfo culture = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime? startDate = null;
                 DateTime? endDate = null;

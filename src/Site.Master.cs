@@ -22,9 +22,6 @@ namespace EllaBex
            try
                {
 
-                   String appPath = Request.ApplicationPath.Equals("/") ?
-                       Request.ApplicationPath + "pdf/" : Request.ApplicationPath + "/pdf/";
-
                    var dtblRemarkINBOUND_ = MDataContext.Instance.GetReportRemarkINBOUND();
                    int countRemarkINBOUND_ = dtblRemarkINBOUND_.Rows.Count;
 

@@ -134,7 +134,7 @@ namespace EllaBex
                 var data = MDataContext.Instance.View_UserInfos.AsEnumerable();
 
 
-                var tb = MDataContext.Instance.LINQToDataTable(data.AsEnumerable(), "View_UserInfo");
+                var tb = MDataContext.Instance.LINQToDataTable(data, "View_UserInfo");
 
                 lblRecordCount.Visible = true;
                 if (tb.Rows.Count <= 0)

@@ -51,12 +51,11 @@ namespace EllaBex
 
                 CultureInfo provider = CultureInfo.GetCultureInfo("En-Gb");
                 DateTime reportBeginDate = DateTime.Parse(Session["hdDateBegin"].ToString(), provider);
-                DateTime reportEndDate = DateTime.Parse(Session["hdDateEnd"].ToString(), provider); ;
-                int UserId = MDataContext.Instance.GetCurrentUserID();
+                DateTime reportEndDate = DateTime.Parse(Session["hdDateEnd"].ToString(), provider);
 
                 var data = MDataContext.Instance.Sp_GetUserLogin(reportBeginDate, reportEndDate).AsEnumerable();
 
-                DataTable tb = MDataContext.Instance.LINQToDataTable(data.AsEnumerable(), "Sp_GetUserLogin");
+                DataTable tb = MDataContext.Instance.LINQToDataTable(data, "Sp_GetUserLogin");
 
                 lblRecordCount.Visible = true;
                 if (tb.Rows.Count <= 0)
